@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Desktop IMGUI window with two buttons that start and stop the head-position recording on the
+/// GetHeadPosition component of _gameManager.
+/// </summary>
+public class BoxDesktopWindow : MonoBehaviour
+{
+    public Rect windowRect = new Rect(20, 20, 120, 50);
+    public Rect windowRect1 = new Rect(20, 100, 120, 50);
+    public GameObject _gameManager;
+
+    public void OnGUI()
+    {
+
+        // Window IDs 0 and 1 must differ; assigning the result back keeps each window where the
+        // user dragged it.
+        windowRect = GUI.Window(0, windowRect, StartTimer, "Start Timer");
+        windowRect1 = GUI.Window(1, windowRect1, StopTimer, "Stop Timer");
+
+    }
+
+    private void StartTimer(int windowID)
+    {
+
+        if (GUI.Button(new Rect(10, 20, 100, 20), "Start Timer"))
+        {
+        
+            _gameManager.GetComponent<GetHeadPosition>().GetStartTime();
+            print("StartTimer");
+        }
+    }  
+    private void StopTimer(int windowID)
+    {
+        if (GUI.Button(new Rect(10, 20, 100, 20), "Stop Timer"))
+        {
+          
+            _gameManager.GetComponent<GetHeadPosition>().GetEndTime();
+            print("StopTimer");
+        }
+    }  
+}

@@ -1,0 +1,463 @@
+using System.Collections.Generic;
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Runs a twelve-trial session: trials 1–3 are condition 1, 4–6 condition 2, 7–9 condition 3 and
+/// 10–12 condition 4. _settings holds the current trial, then 13 once all are recorded.
+/// </summary>
+public class SequenceManager : MonoBehaviour
+{
+    public UnityEngine.UI.Text _text;
+    /// <summary>
+    /// Never reset, so every start and end stamp is read from one clock that advances only while
+    /// isplaying and carries over between trials.
+    /// </summary>
+    float timer;
+    string seconds;
+    string minutes;
+    float speed = 1f;
+
+    float hours;
+    bool isplaying = false;
+
+
+    string _startTimer = "00";
+    string _endTimer = "";
+
+    public int _settings = 1;
+
+    public string sceneName;
+    public Text _displayText;
+    public int ConditionCounter;
+    public int TrialCounter;
+
+    List<Trial> list1 = new List<Trial>();
+    List<Trial> list2 = new List<Trial>();
+    List<Trial> list3 = new List<Trial>();
+    List<Trial> list4 = new List<Trial>();
+
+    public GameObject _menuPop;
+    public GameObject _ModeSubmitMenu;
+
+    public GameObject _initialPos;
+    public GameObject _balanceBeam;
+
+
+    [Header("Button1 Settings")]
+    public float HeightBtn_1;
+    public float WidthBtn_1;
+    public float LengthBtn_1;
+    public float ThicknessBtn_1;
+
+    [Header("Button2 Settings")]
+    public float HeightBtn_2;
+    public float WidthBtn_2;
+    public float LengthBtn_2;
+    public float ThicknessBtn_2;
+
+    [Header("Button3 Settings")]
+    public float Height_Btn3;
+    public float WidthBtn_3;
+    public float LengthBtn_3;
+    public float ThicknessBtn_3;
+
+    [Header("Button4 Settings")]
+    public float Height_Btn4;
+    public float WidthBtn_4;
+    public float LengthBtn_4;
+    public float ThicknessBtn_4;
+
+    [Header("Button5 Settings")]
+    public float Height_Btn5;
+    public float WidthBtn_5;
+    public float LengthBtn_5;
+    public float ThicknessBtn_5;
+
+    [Header("Button6 Settings")]
+    public float Height_Btn6;
+    public float WidthBtn_6;
+    public float LengthBtn_6;
+    public float ThicknessBtn_6;
+    [Header("Button1 Settings")]
+    public float HeightBtn_7;
+    public float WidthBtn_7;
+    public float LengthBtn_7;
+    public float ThicknessBtn_7;
+
+    [Header("Button2 Settings")]
+    public float HeightBtn_8;
+    public float WidthBtn_8;
+    public float LengthBtn_8;
+    public float ThicknessBtn_8;
+
+    [Header("Button3 Settings")]
+    public float HeightBtn9;
+    public float WidthBtn_9;
+    public float LengthBtn_9;
+    public float ThicknessBtn_9;
+
+    [Header("Button4 Settings")]
+    public float HeightBtn_10;
+    public float WidthBtn_10;
+    public float LengthBtn_10;
+    public float ThicknessBtn_10;
+
+    [Header("Button5 Settings")]
+    public float HeightBtn_11;
+    public float WidthBtn_11;
+    public float LengthBtn_11;
+    public float ThicknessBtn_11;
+
+    [Header("Button6 Settings")]
+    public float HeightBtn_12;
+    public float WidthBtn_12;
+    public float LengthBtn_12;
+    public float ThicknessBtn_12;
+
+    void Start()
+    {
+
+        timer = 0f;
+        ReadCSV();
+    }
+
+    public void StartTimer()
+    {
+
+        Debug.Log("timerStart: " + _startTimer);
+        isplaying = true;
+        // Stored as "mm:ss" text from the last tick, not as a number of seconds.
+        _startTimer = minutes + ":" + seconds;
+
+    }
+
+    public void EndTimer()
+    {
+        _endTimer = minutes + ":" + seconds;
+        Debug.Log("timerend: " + _endTimer);
+        isplaying = false;
+    }
+    /// <summary>
+    /// Fills the twelve trial presets from CSVFolder/ReadSequenceCSV.csv, which sits next to the
+    /// data folder.
+    /// </summary>
+    private void ReadCSV()
+    {
+
+        if (!Directory.Exists(Application.dataPath + "/../CSVFolder"))
+            Directory.CreateDirectory((Application.dataPath + "/../CSVFolder"));
+        if (!File.Exists(Application.dataPath + "/../CSVFolder" + "/" + "ReadSequenceCSV" + ".csv"))
+        {
+            // Only a warning; execution continues to the read below.
+            Debug.LogWarning("NO CSV FOUND.");
+        }
+
+        // Splitting on both commas and newlines flattens the file into one token list, so row
+        // layout doesn't matter, only token order.
+        string[] allScriptsLocation = System.IO.File.ReadAllText(Application.dataPath + "/../CSVFolder" + "/" + "ReadSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, StringSplitOptions.None);
+        for (int i = 0; i < allScriptsLocation.Length; i++)
+        {
+            Debug.Log(allScriptsLocation[i]);
+
+        }
+
+        // Tokens 0–3 are skipped. Each trial then takes four tokens in the order height, width,
+        // length, thickness. Trial n starts at 4n; for example, trial 12 uses 48–51, so at least
+        // 52 tokens are needed.
+        HeightBtn_1 = float.Parse(allScriptsLocation[4]);
+        WidthBtn_1 = float.Parse(allScriptsLocation[5]);
+        LengthBtn_1 = float.Parse(allScriptsLocation[6]);
+        ThicknessBtn_1 = float.Parse(allScriptsLocation[7]);
+
+        HeightBtn_2 = float.Parse(allScriptsLocation[8]);
+        WidthBtn_2 = float.Parse(allScriptsLocation[9]);
+        LengthBtn_2 = float.Parse(allScriptsLocation[10]);
+        ThicknessBtn_2 = float.Parse(allScriptsLocation[11]);
+
+        Height_Btn3 = float.Parse(allScriptsLocation[12]);
+        WidthBtn_3 = float.Parse(allScriptsLocation[13]);
+        LengthBtn_3 = float.Parse(allScriptsLocation[14]);
+        ThicknessBtn_3 = float.Parse(allScriptsLocation[15]);
+
+        Height_Btn4 = float.Parse(allScriptsLocation[16]);
+        WidthBtn_4 = float.Parse(allScriptsLocation[17]);
+        LengthBtn_4 = float.Parse(allScriptsLocation[18]);
+        ThicknessBtn_4 = float.Parse(allScriptsLocation[19]);
+
+        Height_Btn5 = float.Parse(allScriptsLocation[20]);
+        WidthBtn_5 = float.Parse(allScriptsLocation[21]);
+        LengthBtn_5 = float.Parse(allScriptsLocation[22]);
+        ThicknessBtn_5 = float.Parse(allScriptsLocation[23]);
+
+        Height_Btn6 = float.Parse(allScriptsLocation[24]);
+        WidthBtn_6 = float.Parse(allScriptsLocation[25]);
+        LengthBtn_6 = float.Parse(allScriptsLocation[26]);
+        ThicknessBtn_6 = float.Parse(allScriptsLocation[27]);
+
+        HeightBtn_7 = float.Parse(allScriptsLocation[28]);
+        WidthBtn_7 = float.Parse(allScriptsLocation[29]);
+        LengthBtn_7 = float.Parse(allScriptsLocation[30]);
+        ThicknessBtn_7 = float.Parse(allScriptsLocation[31]);
+
+        HeightBtn_8 = float.Parse(allScriptsLocation[32]);
+        WidthBtn_8 = float.Parse(allScriptsLocation[33]);
+        LengthBtn_8 = float.Parse(allScriptsLocation[34]);
+        ThicknessBtn_8 = float.Parse(allScriptsLocation[35]);
+
+        HeightBtn9 = float.Parse(allScriptsLocation[36]);
+        WidthBtn_9 = float.Parse(allScriptsLocation[37]);
+        LengthBtn_9 = float.Parse(allScriptsLocation[38]);
+        ThicknessBtn_9 = float.Parse(allScriptsLocation[39]);
+
+        HeightBtn_10 = float.Parse(allScriptsLocation[40]);
+        WidthBtn_10 = float.Parse(allScriptsLocation[41]);
+        LengthBtn_10 = float.Parse(allScriptsLocation[42]);
+        ThicknessBtn_10 = float.Parse(allScriptsLocation[43]);
+
+        HeightBtn_11 = float.Parse(allScriptsLocation[44]);
+        WidthBtn_11 = float.Parse(allScriptsLocation[45]);
+        LengthBtn_11 = float.Parse(allScriptsLocation[46]);
+        ThicknessBtn_11 = float.Parse(allScriptsLocation[47]);
+
+        HeightBtn_12 = float.Parse(allScriptsLocation[48]);
+        WidthBtn_12 = float.Parse(allScriptsLocation[49]);
+        LengthBtn_12 = float.Parse(allScriptsLocation[50]);
+        ThicknessBtn_12 = float.Parse(allScriptsLocation[51]);
+
+
+
+
+    }
+
+    public void OnTriggerEnter(Collider other)
+    {
+        // Any collider entering this trigger shows the menu; which object it is isn't checked.
+        _menuPop.gameObject.SetActive(true);
+    }
+
+
+    /// <summary>
+    /// Records the current start and end stamps under the condition of the trial just run, then
+    /// advances to the next trial.
+    /// </summary>
+    public void NextSetting()
+    {
+        
+        if (_settings == 1 || _settings == 2 || _settings == 3)
+        {
+            // If no new timing was taken, the previous stamps are recorded again.
+            list1.Add(new Trial(_startTimer, _endTimer));
+
+        }
+
+
+        if (_settings == 4 || _settings == 5 || _settings == 6)
+        {
+            list2.Add(new Trial(_startTimer, _endTimer));
+        }
+
+
+        if (_settings == 7 || _settings == 8 || _settings == 9)
+        {
+            list3.Add(new Trial(_startTimer, _endTimer));
+        }
+
+
+        if (_settings == 10 || _settings == 11 || _settings == 12)
+        {
+            list4.Add(new Trial(_startTimer, _endTimer));
+        }
+
+        _settings = _settings + 1;
+        // Results are written once, when trial 12 has been recorded. Further calls push _settings
+        // past 13.
+        if (_settings == 13)
+        {
+            SendData();
+        }
+
+
+
+    }
+
+
+    public void SendData()
+    {
+        // Conditions are written in order 1 to 4, all under the same file name.
+        CSVReadWrite.WriteToCSV("BalanceBeamResults", list1);
+        CSVReadWrite.WriteToCSV("BalanceBeamResults", list2);
+        CSVReadWrite.WriteToCSV("BalanceBeamResults", list3);
+        CSVReadWrite.WriteToCSV("BalanceBeamResults", list4);
+
+
+    }
+    // Update is called once per frame
+    public void Update()
+    {
+        if (isplaying)
+        {
+            timer += Time.deltaTime * speed;
+
+            // Example: timer 3725 s gives minutes "02" (whole hours are dropped by % 3600) and
+            // seconds "05".
+            minutes = Math.Floor((timer % 3600) / 60).ToString("00");
+            seconds = (timer % 60f).ToString("00");
+
+        }
+        // ConditionCounter is set only on the first trial of each condition and held for the next
+        // two.
+        _displayText.text = "ConditionCouner: " + ConditionCounter.ToString() + ", TrialCounter: " + TrialCounter.ToString();
+
+
+        // A zero thickness falls back to this object's own y scale and a zero length to 5. This
+        // applies to presets 1–4 only.
+        if (ThicknessBtn_1 == 0)
+        {
+            ThicknessBtn_1 = transform.localScale.y;
+        }
+        if (ThicknessBtn_2 == 0)
+        {
+            ThicknessBtn_2 = transform.localScale.y;
+        }
+        if (ThicknessBtn_3 == 0)
+        {
+            ThicknessBtn_3 = transform.localScale.y;
+        }
+        if (ThicknessBtn_4 == 0)
+        {
+            ThicknessBtn_4 = transform.localScale.y;
+        }
+        
+
+        if (LengthBtn_1 == 0)
+        {
+            LengthBtn_1 = 5f;
+        }
+        if (LengthBtn_2 == 0)
+        {
+            LengthBtn_2 = 5f;
+        }
+        if (LengthBtn_3 == 0)
+        {
+            LengthBtn_3 = 5f;
+        }
+        if (LengthBtn_4 == 0)
+        {
+            LengthBtn_4 = 5f;
+        }
+        // The switch runs every frame, so the beam is re-posed to the current trial's values each
+        // frame and manual adjustments don't stick during a session.
+        if (_settings <= 13)
+        {
+            switch (this._settings)
+            {
+                case 1:
+                    ConditionCounter = 1;
+                    TrialCounter = 1;
+                    _balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_1, _balanceBeam.transform.position.z);
+                    _balanceBeam.transform.localScale = new Vector3(WidthBtn_1, ThicknessBtn_1, LengthBtn_1);
+                    break;
+
+                case 2:
+
+                    TrialCounter = 2;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_2, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_2, ThicknessBtn_2, LengthBtn_2);
+                    break;
+
+                case 3:
+                    TrialCounter = 3;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, Height_Btn3, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_3, ThicknessBtn_3, LengthBtn_3);
+                    break;
+
+                case 4:
+                    ConditionCounter = 2;
+                    TrialCounter = 1;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, Height_Btn4, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_4, ThicknessBtn_4, LengthBtn_4);
+                    break;
+
+                case 5:
+                    
+                    TrialCounter = 2;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, Height_Btn5, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_5, ThicknessBtn_5, LengthBtn_5);
+                    break;
+
+                case 6:
+                    
+                    TrialCounter = 3;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, Height_Btn6, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_6, ThicknessBtn_6, LengthBtn_6);
+                    break;
+                case 7:
+                    ConditionCounter = 3;
+                    TrialCounter = 1;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_7, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_7, ThicknessBtn_7, LengthBtn_7);
+                    break;
+
+                case 8:
+                    
+                    TrialCounter = 2;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_8, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_8, ThicknessBtn_8, LengthBtn_8);
+                    break;
+
+                case 9:
+                    TrialCounter = 3;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn9, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_9, ThicknessBtn_9, LengthBtn_9);
+                    break;
+
+                case 10:
+                    ConditionCounter = 4;
+                    TrialCounter = 1;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_10, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_10, ThicknessBtn_10, LengthBtn_10);
+                    break;
+
+                case 11:
+                    
+                    TrialCounter = 2;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_11, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_11, ThicknessBtn_11, LengthBtn_11);
+                    break;
+
+                case 12:
+                    TrialCounter = 3;
+                    this._balanceBeam.transform.position = new Vector3(_balanceBeam.transform.position.x, HeightBtn_12, _balanceBeam.transform.position.z);
+                    this._balanceBeam.transform.localScale = new Vector3(WidthBtn_12, ThicknessBtn_12, LengthBtn_12);
+                    break;
+
+                case 13:
+                    // While _settings is 13, this runs every frame, keeping the trial menu hidden
+                    // and the submit menu shown.
+                    _menuPop.transform.gameObject.SetActive(false);
+                    _ModeSubmitMenu.transform.gameObject.SetActive(true);
+                    break;
+
+                default:
+                    break;
+            }
+        }
+        else
+        {
+
+            // Past 13, this logs every frame.
+            Debug.Log("Break!");
+        }
+
+    }
+
+    public void Submit()
+    {
+        // Single mode unloads all current scenes, so this session's state is gone after submit.
+        SceneManager.LoadScene(sceneName, LoadSceneMode.Single);
+    }
+}

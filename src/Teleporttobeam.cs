@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Teleporttobeam : MonoBehaviour
+{
+    public Transform _initialPos;
+    public Transform _cameraRig;
+
+    public void Move()
+    {
+        // Copies position only; the rig keeps its own rotation.
+        _cameraRig.position = new Vector3(_initialPos.position.x, _initialPos.position.y, _initialPos.position.z);
+    }
+}
