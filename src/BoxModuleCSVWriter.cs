@@ -52,7 +52,7 @@ public class BoxModuleCSVWriter : MonoBehaviour
 
             // The first row is numbered 1 and later rows 2, 3 and so on with "-" in the first
             // column, so each save forms one numbered block.
-            string contents = "\nExperiment " + experiment + ",1," + 
+            string contents = "\nExperiment " + (k + 1) + ",1," + 
                 experiment[0].startTime + "," +
                 experiment[0].endTime + "," +
                 experiment[0].posX + "," +

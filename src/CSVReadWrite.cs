@@ -89,10 +89,15 @@ public static class CSVReadWrite
                 return;
             }
 
-            // sessionCount stays at 1 here, so every appended block is labelled "Condition 1".
             int sessionCount = 1;
             if (!File.Exists(path + "/" + fileName + ".csv"))
                 File.WriteAllText(path + "/" + fileName + ".csv", fileName + ",Trial,Start Time,End Time, Width,Height,Thickness");
+            else
+            {
+                string[] lines = File.ReadAllLines(path + "/" + fileName + ".csv");
+                for (int i = 1; i < lines.Length; i++)
+                    if (lines[i][0] != '-') sessionCount++;
+            }
 
 
             string fileDataToAppend =
@@ -143,6 +148,12 @@ public static class CSVReadWrite
             int sessionCount = 1;
             if (!File.Exists(path + "/" + fileName + ".csv"))
                 File.WriteAllText(path + "/" + fileName + ".csv", fileName + ",Trial,Start Time,End Time, Width,Height,Thickness");
+            else
+            {
+                string[] lines = File.ReadAllLines(path + "/" + fileName + ".csv");
+                for (int i = 1; i < lines.Length; i++)
+                    if (lines[i][0] != '-') sessionCount++;
+            }
 
 
             string fileDataToAppend =

@@ -18,8 +18,8 @@ public class DoorModuleSequenceManager : MonoBehaviour
     private float speed = 1;
 
     private float timer;
-    private string seconds;
-    private string minutes;
+    private string seconds = "00";
+    private string minutes = "00";
     private float hours;
     private string _startTimer = "00";
     private string _endTimer = "00";
@@ -126,8 +126,6 @@ public class DoorModuleSequenceManager : MonoBehaviour
     {
         Debug.Log("timerStart: " + _startTimer);
         isplaying = true;
-        // Read before the first Update while playing, minutes and seconds are still null and the
-        // text is just ":".
         _startTimer = (minutes + ":" + seconds);
 
 
@@ -241,7 +239,7 @@ public class DoorModuleSequenceManager : MonoBehaviour
         {
             timer += Time.deltaTime * speed;
             minutes = Math.Floor((timer % 3600) / 60).ToString("00");
-            seconds = (timer % 60).ToString("00");
+            seconds = Math.Floor(timer % 60).ToString("00");
         }
 
         _displayText.text = "ConditionCounter: " + ConditionCounter.ToString() + ", TrialCounter: " + TrialCounter.ToString();

@@ -87,9 +87,7 @@ public class GetHeadPosition : MonoBehaviour
     {
         timer += Time.deltaTime * speed;
         minutes = Math.Floor((timer % 3600) / 60).ToString("00");
-        // Formatting with "00" rounds, so 59.6 s shows as "60" while minutes still reads the old
-        // value.
-        seconds = (timer % 60).ToString("00");
+        seconds = Math.Floor(timer % 60).ToString("00");
 
         posX = transform.position.x;
         posY = transform.position.y;

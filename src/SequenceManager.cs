@@ -17,8 +17,8 @@ public class SequenceManager : MonoBehaviour
     /// isplaying and carries over between trials.
     /// </summary>
     float timer;
-    string seconds;
-    string minutes;
+    string seconds = "00";
+    string minutes = "00";
     float speed = 1f;
 
     float hours;
@@ -305,7 +305,7 @@ public class SequenceManager : MonoBehaviour
             // Example: timer 3725 s gives minutes "02" (whole hours are dropped by % 3600) and
             // seconds "05".
             minutes = Math.Floor((timer % 3600) / 60).ToString("00");
-            seconds = (timer % 60f).ToString("00");
+            seconds = Math.Floor(timer % 60f).ToString("00");
 
         }
         // ConditionCounter is set only on the first trial of each condition and held for the next
