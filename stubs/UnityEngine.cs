@@ -107,11 +107,7 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
     }
 
-    public class Behaviour : Component
-    {
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public void StartCoroutine(IEnumerator routine)
         {
@@ -157,7 +153,7 @@ namespace UnityEngine
         public Material material { get; set; }
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public bool isPlaying { get; private set; }
 
@@ -236,11 +232,6 @@ namespace UnityEngine
         }
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", x, y, z, w);
-        }
     }
 
     public struct Rect
