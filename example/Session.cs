@@ -77,7 +77,7 @@ public static class Session
                 Engine.Step(Frame);
                 break;
             case "press":
-                Find(words[1])?.GetComponent<Button>()?.onClick.Invoke();
+                Find(words[1]).GetComponent<Button>()?.onClick.Invoke();
                 break;
             case "call":
                 Call(Find(words[1]), words[2], words.Length > 3 ? words[3] : null);

@@ -78,12 +78,10 @@ namespace UnityEngine
                 Send(script, message, argument);
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Advance(owner, routine);
-        }
-
-        static void Advance(MonoBehaviour owner, IEnumerator routine)
+        /// <summary>
+        /// Runs the routine to its next yield and keeps it until its wait is over.
+        /// </summary>
+        internal static void Advance(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {

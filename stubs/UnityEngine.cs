@@ -27,14 +27,12 @@ namespace UnityEngine
         {
             if (obj is GameObject go)
                 Engine.Objects.Remove(go);
-            else if (obj is Component component && component.gameObject != null)
-                component.gameObject.components.Remove(component);
         }
     }
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        readonly List<Component> components = new List<Component>();
 
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
@@ -111,7 +109,7 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.StartCoroutine(this, routine);
+            Engine.Advance(this, routine);
         }
 
         public static void print(object message)

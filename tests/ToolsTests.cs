@@ -39,8 +39,8 @@ public class ToolsTests
         CSVWriter.SavePlayerData("Ann", new List<CSVWriter.Player> { new CSVWriter.Player(1, 0f, 4.5f), new CSVWriter.Player(2, 4.5f, 9.25f) });
         CSVWriter.SavePlayerData("Ann", new List<CSVWriter.Player> { new CSVWriter.Player(3, 1f, 2f) });
 
-        Assert.Contains("\n-Session 2-\n", File.ReadAllText(work.Root + "/Assets/CSVFolder/Ann_Data.txt"));
-        Assert.Contains("\nSession 2,3,1,2", File.ReadAllText(work.Root + "/Assets/CSVFolder/Ann_Data.csv"));
+        Assert.Contains("\n-Session 2-\n", work.Read("Assets/CSVFolder/Ann_Data.txt"));
+        Assert.Contains("\nSession 2,3,1,2", work.Read("Assets/CSVFolder/Ann_Data.csv"));
         foreach (CSVWriter.DataReturn data in new[] { CSVWriter.ReadCSV("Ann"), CSVWriter.ReadTXT("Ann") })
         {
             Assert.Equal(2, data.sessions.Count);
@@ -58,7 +58,7 @@ public class ToolsTests
         CSVReadWrite.WriteToObstacleModuleCSV("Course", trials, work.Root + "/Out");
         CSVReadWrite.WriteToObstacleModuleCSV("Course", trials, work.Root + "/Out");
 
-        Assert.EndsWith("\nCondition 2,1,0:0,0:3,,,\n-,2,0:3,0:5,,,", File.ReadAllText(work.Root + "/Out/Course.csv"));
+        Assert.EndsWith("\nCondition 2,1,0:0,0:3,,,\n-,2,0:3,0:5,,,", work.Read("Out/Course.csv"));
     }
 
     [Fact]
