@@ -34,8 +34,8 @@ public class BoxModuleCSVWriter : MonoBehaviour
             }
 
             // If the file already exists, a new name is made by appending k, e.g.
-            // "BalancePlateResults" then "BalancePlateResults1"; that suffixed file is overwritten
-            // with a fresh header.
+            // "BalancePlateResults" then "BalancePlateResults1"; k steps past the suffixed files
+            // already there, so an earlier run's file is not overwritten.
             if (!File.Exists(path + "/" + fileName + ".csv"))
             {
                 File.WriteAllText(path + "/" + fileName + ".csv", ",,Start Time,End Time,Pos X, Pos Y, Pos Z, Rot X, Rot Y, Rot Z, Rot W");
@@ -44,6 +44,8 @@ public class BoxModuleCSVWriter : MonoBehaviour
             {
                 
                 k += 1 ;
+                while (File.Exists(path + "/" + fileName + k + ".csv"))
+                    k += 1;
                 fileName += k.ToString();
                 File.WriteAllText(path + "/" + fileName + ".csv", ",,Start Time,End Time,Pos X, Pos Y, Pos Z, Rot X, Rot Y, Rot Z, Rot W");
                 

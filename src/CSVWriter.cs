@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -75,8 +76,8 @@ public class CSVWriter : MonoBehaviour
             TextWriter tw = new StreamWriter(fileName, true);
             for (int i = 0; i < myPlayerList.player.Length; i++) {
                 tw.WriteLine(myPlayerList.player[i].condition.ToString() + "," +
-                             myPlayerList.player[i].StartTime.ToString() + "," +
-                             myPlayerList.player[i].EndTime.ToString());
+                             myPlayerList.player[i].StartTime.ToString(CultureInfo.InvariantCulture) + "," +
+                             myPlayerList.player[i].EndTime.ToString(CultureInfo.InvariantCulture));
             }
             tw.Close();
 
@@ -122,8 +123,8 @@ public class CSVWriter : MonoBehaviour
         foreach (Player _player in playerData)
         {
             trialnconditions += _player.condition.ToString() + ", ";
-            _startTime += _player.StartTime.ToString("0.000") + ", ";
-            _endTime += _player.EndTime.ToString("0.000") + ", ";
+            _startTime += _player.StartTime.ToString("0.000", CultureInfo.InvariantCulture) + ", ";
+            _endTime += _player.EndTime.ToString("0.000", CultureInfo.InvariantCulture) + ", ";
         }
 
         //Cleaning data 
@@ -156,11 +157,11 @@ public class CSVWriter : MonoBehaviour
 
         //string maniipulating to match file struture that is easier to read for CSV
         string fileDataToAppend =
-            "\nSession " + sessionCount + "," + playerData[0].condition + "," + playerData[0].StartTime +
-            "," + playerData[0].EndTime;
+            "\nSession " + sessionCount + "," + playerData[0].condition + "," + playerData[0].StartTime.ToString(CultureInfo.InvariantCulture) +
+            "," + playerData[0].EndTime.ToString(CultureInfo.InvariantCulture);
         for (int i = 1; i < playerData.Count; i++)
             fileDataToAppend +=
-                "\n-," + playerData[i].condition + "," + playerData[i].StartTime + "," + playerData[i].EndTime;
+                "\n-," + playerData[i].condition + "," + playerData[i].StartTime.ToString(CultureInfo.InvariantCulture) + "," + playerData[i].EndTime.ToString(CultureInfo.InvariantCulture);
 
         //append info to the csv file an keeps data to the appropiate columns for easier data analysis
         File.WriteAllText(Application.dataPath + "/CSVFolder/" + playerName + "_Data.csv",
@@ -204,9 +205,7 @@ public class CSVWriter : MonoBehaviour
                     currentSession = new Session();
                 }
 
-                // Parsing uses the current culture, so decimal commas in a saved file would break
-                // the columns.
-                currentSession.data.Add(new Player(int.Parse(str[1]), float.Parse(str[2]), float.Parse(str[3])));
+                currentSession.data.Add(new Player(int.Parse(str[1]), float.Parse(str[2], CultureInfo.InvariantCulture), float.Parse(str[3], CultureInfo.InvariantCulture)));
             }
             currentData.sessions.Add(currentSession);
 
@@ -231,8 +230,8 @@ public class CSVWriter : MonoBehaviour
 
             string[] lines = File.ReadAllLines(Application.dataPath + "/CSVFolder/" + playerName + "_Data.txt");
             DataReturn currentData = new DataReturn();
-            // The text file's first line has no commas, so the whole line becomes the name.
-            currentData.patientName = lines[0].Split(',')[0];
+            // The text file's first line is "Participant Name: " and the name.
+            currentData.patientName = lines[0].Remove(0, 18);
             
             //String maniupulation to match details per session 
             for (int i = 1; i < lines.Length; i += 6)
@@ -243,7 +242,7 @@ public class CSVWriter : MonoBehaviour
                 string[] endTimes = lines[i + 5].Remove(0, 10).Trim(' ').Split(',');
 
                 for (int j = 0; j < conditions.Length; j++)
-                    currentSession.data.Add(new Player(int.Parse(conditions[j]), float.Parse(startTimes[j]), float.Parse(endTimes[j])));
+                    currentSession.data.Add(new Player(int.Parse(conditions[j]), float.Parse(startTimes[j], CultureInfo.InvariantCulture), float.Parse(endTimes[j], CultureInfo.InvariantCulture)));
 
                 currentData.sessions.Add(currentSession);
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -153,6 +154,7 @@ public class DoorModuleSequenceManager : MonoBehaviour
         if (!File.Exists(Application.dataPath + "/../CSVFolder/" + "DoorModuleSequenceCSV" + ".csv"))
         {
             Debug.LogWarning("NO CSV FOUND.");
+            return;
         }
 
 
@@ -169,60 +171,60 @@ public class DoorModuleSequenceManager : MonoBehaviour
 
 
         // Trial n reads tokens 3n, 3n+1 and 3n+2; e.g. trial 2 reads tokens 6 to 8.
-        WidthBtn_1 = float.Parse(lines[3]);
-        HeightBtn_1 = float.Parse(lines[4]);
-        ThicknessBtn_1 = float.Parse(lines[5]);
+        WidthBtn_1 = float.Parse(lines[3], CultureInfo.InvariantCulture);
+        HeightBtn_1 = float.Parse(lines[4], CultureInfo.InvariantCulture);
+        ThicknessBtn_1 = float.Parse(lines[5], CultureInfo.InvariantCulture);
 
-        WidthBtn_2 = float.Parse(lines[6]);
-        HeightBtn_2 = float.Parse(lines[7]);
-        ThicknessBtn_2 = float.Parse(lines[8]);
-
-
-        WidthBtn_3 = float.Parse(lines[9]);
-        Height_Btn3 = float.Parse(lines[10]);
-        ThicknessBtn_3 = float.Parse(lines[11]);
+        WidthBtn_2 = float.Parse(lines[6], CultureInfo.InvariantCulture);
+        HeightBtn_2 = float.Parse(lines[7], CultureInfo.InvariantCulture);
+        ThicknessBtn_2 = float.Parse(lines[8], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_4 = float.Parse(lines[12]);
-        Height_Btn4 = float.Parse(lines[13]);
-        ThicknessBtn_4 = float.Parse(lines[14]);
-
-        WidthBtn_5 = float.Parse(lines[15]);
-        Height_Btn5 = float.Parse(lines[16]);
-        ThicknessBtn_5 = float.Parse(lines[17]);
+        WidthBtn_3 = float.Parse(lines[9], CultureInfo.InvariantCulture);
+        Height_Btn3 = float.Parse(lines[10], CultureInfo.InvariantCulture);
+        ThicknessBtn_3 = float.Parse(lines[11], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_6 = float.Parse(lines[18]);
-        Height_Btn6 = float.Parse(lines[19]);
-        ThicknessBtn_6 = float.Parse(lines[20]);
+        WidthBtn_4 = float.Parse(lines[12], CultureInfo.InvariantCulture);
+        Height_Btn4 = float.Parse(lines[13], CultureInfo.InvariantCulture);
+        ThicknessBtn_4 = float.Parse(lines[14], CultureInfo.InvariantCulture);
+
+        WidthBtn_5 = float.Parse(lines[15], CultureInfo.InvariantCulture);
+        Height_Btn5 = float.Parse(lines[16], CultureInfo.InvariantCulture);
+        ThicknessBtn_5 = float.Parse(lines[17], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_7 = float.Parse(lines[21]);
-        HeightBtn_7 = float.Parse(lines[22]);
-        ThicknessBtn_7 = float.Parse(lines[23]);
-
-        WidthBtn_8 = float.Parse(lines[24]);
-        HeightBtn_8 = float.Parse(lines[25]);
-        ThicknessBtn_8 = float.Parse(lines[26]);
+        WidthBtn_6 = float.Parse(lines[18], CultureInfo.InvariantCulture);
+        Height_Btn6 = float.Parse(lines[19], CultureInfo.InvariantCulture);
+        ThicknessBtn_6 = float.Parse(lines[20], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_9 = float.Parse(lines[27]);
-        HeightBtn9 = float.Parse(lines[28]);
-        ThicknessBtn_9 = float.Parse(lines[29]);
+        WidthBtn_7 = float.Parse(lines[21], CultureInfo.InvariantCulture);
+        HeightBtn_7 = float.Parse(lines[22], CultureInfo.InvariantCulture);
+        ThicknessBtn_7 = float.Parse(lines[23], CultureInfo.InvariantCulture);
+
+        WidthBtn_8 = float.Parse(lines[24], CultureInfo.InvariantCulture);
+        HeightBtn_8 = float.Parse(lines[25], CultureInfo.InvariantCulture);
+        ThicknessBtn_8 = float.Parse(lines[26], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_10 = float.Parse(lines[30]);
-        HeightBtn_10 = float.Parse(lines[31]);
-        ThicknessBtn_10 = float.Parse(lines[32]);
-
-        WidthBtn_11 = float.Parse(lines[33]);
-        HeightBtn_11 = float.Parse(lines[34]);
-        ThicknessBtn_11 = float.Parse(lines[35]);
+        WidthBtn_9 = float.Parse(lines[27], CultureInfo.InvariantCulture);
+        HeightBtn9 = float.Parse(lines[28], CultureInfo.InvariantCulture);
+        ThicknessBtn_9 = float.Parse(lines[29], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_12 = float.Parse(lines[36]);
-        HeightBtn_12 = float.Parse(lines[37]);
-        ThicknessBtn_12 = float.Parse(lines[38]);
+        WidthBtn_10 = float.Parse(lines[30], CultureInfo.InvariantCulture);
+        HeightBtn_10 = float.Parse(lines[31], CultureInfo.InvariantCulture);
+        ThicknessBtn_10 = float.Parse(lines[32], CultureInfo.InvariantCulture);
+
+        WidthBtn_11 = float.Parse(lines[33], CultureInfo.InvariantCulture);
+        HeightBtn_11 = float.Parse(lines[34], CultureInfo.InvariantCulture);
+        ThicknessBtn_11 = float.Parse(lines[35], CultureInfo.InvariantCulture);
+
+
+        WidthBtn_12 = float.Parse(lines[36], CultureInfo.InvariantCulture);
+        HeightBtn_12 = float.Parse(lines[37], CultureInfo.InvariantCulture);
+        ThicknessBtn_12 = float.Parse(lines[38], CultureInfo.InvariantCulture);
 
  
 
@@ -264,9 +266,9 @@ public class DoorModuleSequenceManager : MonoBehaviour
                         // Door scale is x width, y height, z thickness, in the units read from the
                         // CSV.
                         _doorObject.transform.localScale = new Vector3(WidthBtn_1, HeightBtn_1, ThicknessBtn_1);
-                        width = WidthBtn_1.ToString();
-                        height = HeightBtn_1.ToString();
-                        thick = ThicknessBtn_1.ToString();
+                        width = WidthBtn_1.ToString(CultureInfo.InvariantCulture);
+                        height = HeightBtn_1.ToString(CultureInfo.InvariantCulture);
+                        thick = ThicknessBtn_1.ToString(CultureInfo.InvariantCulture);
 
                         break;              
 
@@ -276,9 +278,9 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 2;
 
                         _doorObject.transform.localScale = new Vector3(WidthBtn_2, HeightBtn_2, ThicknessBtn_2);
-                        width = WidthBtn_2.ToString();
-                        height = HeightBtn_2.ToString();
-                        thick = ThicknessBtn_2.ToString();
+                        width = WidthBtn_2.ToString(CultureInfo.InvariantCulture);
+                        height = HeightBtn_2.ToString(CultureInfo.InvariantCulture);
+                        thick = ThicknessBtn_2.ToString(CultureInfo.InvariantCulture);
                         break;
 
 
@@ -287,9 +289,9 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 3;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_3, Height_Btn3, ThicknessBtn_3);
-                    width = WidthBtn_3.ToString();
-                    height = Height_Btn3.ToString();
-                    thick = ThicknessBtn_3.ToString();
+                    width = WidthBtn_3.ToString(CultureInfo.InvariantCulture);
+                    height = Height_Btn3.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_3.ToString(CultureInfo.InvariantCulture);
 
                     break;
 
@@ -299,9 +301,9 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter=1;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_4, Height_Btn4, ThicknessBtn_4);
-                    width = WidthBtn_4.ToString();
-                    height = Height_Btn4.ToString();
-                    thick = ThicknessBtn_4.ToString();
+                    width = WidthBtn_4.ToString(CultureInfo.InvariantCulture);
+                    height = Height_Btn4.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_4.ToString(CultureInfo.InvariantCulture);
 
                     break;
 
@@ -309,27 +311,27 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 2;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_5, Height_Btn5, ThicknessBtn_5);
-                    width = WidthBtn_5.ToString();
-                    height = Height_Btn5.ToString();
-                    thick = ThicknessBtn_5.ToString();
+                    width = WidthBtn_5.ToString(CultureInfo.InvariantCulture);
+                    height = Height_Btn5.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_5.ToString(CultureInfo.InvariantCulture);
                     break;
 
                 case 6:
                     TrialCounter = 3;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_6, Height_Btn6, ThicknessBtn_6);
-                    width = WidthBtn_6.ToString();
-                    height = Height_Btn6.ToString();
-                    thick = ThicknessBtn_6.ToString();
+                    width = WidthBtn_6.ToString(CultureInfo.InvariantCulture);
+                    height = Height_Btn6.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_6.ToString(CultureInfo.InvariantCulture);
                     break;
                 case 7:
                     ConditionCounter = 3;
                     TrialCounter = 1;
 
                         _doorObject.transform.localScale = new Vector3(WidthBtn_7, HeightBtn_7, ThicknessBtn_7);
-                        width = WidthBtn_7.ToString();
-                        height = HeightBtn_7.ToString();
-                        thick = ThicknessBtn_7.ToString();
+                        width = WidthBtn_7.ToString(CultureInfo.InvariantCulture);
+                        height = HeightBtn_7.ToString(CultureInfo.InvariantCulture);
+                        thick = ThicknessBtn_7.ToString(CultureInfo.InvariantCulture);
 
                         break;
                         
@@ -339,18 +341,18 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 2;
 
                         _doorObject.transform.localScale = new Vector3(WidthBtn_8, HeightBtn_8, ThicknessBtn_8);
-                        width = WidthBtn_8.ToString();
-                        height = HeightBtn_8.ToString();
-                        thick = ThicknessBtn_8.ToString();
+                        width = WidthBtn_8.ToString(CultureInfo.InvariantCulture);
+                        height = HeightBtn_8.ToString(CultureInfo.InvariantCulture);
+                        thick = ThicknessBtn_8.ToString(CultureInfo.InvariantCulture);
                         break;
 
                 case 9:
                     TrialCounter = 3;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_9, HeightBtn9, ThicknessBtn_9);
-                    width = WidthBtn_9.ToString();
-                    height = HeightBtn9.ToString();
-                    thick = ThicknessBtn_9.ToString();
+                    width = WidthBtn_9.ToString(CultureInfo.InvariantCulture);
+                    height = HeightBtn9.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_9.ToString(CultureInfo.InvariantCulture);
 
                     break;
                 case 10:
@@ -358,9 +360,9 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 1;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_10, HeightBtn_10, ThicknessBtn_10);
-                    width = WidthBtn_10.ToString();
-                    height = HeightBtn_10.ToString();
-                    thick = ThicknessBtn_10.ToString();
+                    width = WidthBtn_10.ToString(CultureInfo.InvariantCulture);
+                    height = HeightBtn_10.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_10.ToString(CultureInfo.InvariantCulture);
 
                     break;
 
@@ -368,18 +370,18 @@ public class DoorModuleSequenceManager : MonoBehaviour
                     TrialCounter = 2;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_11, HeightBtn_11, ThicknessBtn_11);
-                    width = WidthBtn_11.ToString();
-                    height = HeightBtn_11.ToString();
-                    thick = ThicknessBtn_11.ToString();
+                    width = WidthBtn_11.ToString(CultureInfo.InvariantCulture);
+                    height = HeightBtn_11.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_11.ToString(CultureInfo.InvariantCulture);
                     break;
 
                 case 12:
                     TrialCounter = 3;
 
                       _doorObject.transform.localScale = new Vector3(WidthBtn_12, HeightBtn_12, ThicknessBtn_12);
-                    width = WidthBtn_12.ToString();
-                    height = HeightBtn_12.ToString();
-                    thick = ThicknessBtn_12.ToString();
+                    width = WidthBtn_12.ToString(CultureInfo.InvariantCulture);
+                    height = HeightBtn_12.ToString(CultureInfo.InvariantCulture);
+                    thick = ThicknessBtn_12.ToString(CultureInfo.InvariantCulture);
                     break;
 
                 // After the last trial the trial menu is hidden and the submit menu shown.
@@ -402,8 +404,8 @@ public class DoorModuleSequenceManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Changes the x scale of every mid wall by the gap between its current x scale and width,
-    /// adding it if the gap is below 1 and subtracting it otherwise.
+    /// Changes the x scale of every mid wall by the gap between its current x scale and width, so
+    /// that it ends at width.
     /// </summary>
     public void WallWidthChange(float width)
     {
@@ -412,7 +414,7 @@ public class DoorModuleSequenceManager : MonoBehaviour
             float difference = wall.transform.localScale.x - width;
             if (difference < 1)
             {
-                wall.transform.localScale = wall.transform.localScale + new Vector3(difference, 0, 0);
+                wall.transform.localScale = wall.transform.localScale - new Vector3(difference, 0, 0);
             }
             else
             {

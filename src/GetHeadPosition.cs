@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 using UnityEngine;
 
@@ -47,6 +48,8 @@ public class GetHeadPosition : MonoBehaviour
     {
          endTime = (minutes + " : " + seconds);
         Debug.Log("endtime" + endTime);
+        foreach (Experiment sample in list1)
+            sample.endTime = endTime;
 
     }
 
@@ -100,7 +103,7 @@ public class GetHeadPosition : MonoBehaviour
 
 
         // While recording, each frame adds one sample carrying the current startTime and endTime;
-        // endTime stays at its previous value until Stop is pressed.
+        // Stop sets endTime on the samples already taken.
         if (check == true)
         {
 
@@ -108,7 +111,7 @@ public class GetHeadPosition : MonoBehaviour
             Debug.Log("test: " + test);
          
        
-            list1.Add(new Experiment(startTime, endTime, posX.ToString(), posY.ToString(), posZ.ToString(), rotX.ToString(), rotY.ToString(), rotZ.ToString(), rotW.ToString()));
+            list1.Add(new Experiment(startTime, endTime, posX.ToString(CultureInfo.InvariantCulture), posY.ToString(CultureInfo.InvariantCulture), posZ.ToString(CultureInfo.InvariantCulture), rotX.ToString(CultureInfo.InvariantCulture), rotY.ToString(CultureInfo.InvariantCulture), rotZ.ToString(CultureInfo.InvariantCulture), rotW.ToString(CultureInfo.InvariantCulture)));
         }
         else
         {

@@ -114,12 +114,12 @@ public class ObstacleSequenceMaster : MonoBehaviour
             EndTimer();
             // The trial must be added after EndTimer, because that call fills _endTimer.
             list1.Add(new Trial(_startTimer, _endTimer));
-            // The pylons are destroyed but _arr is never cleared, so it keeps references to
-            // destroyed objects and grows by each course's count.
+            // The finished course's pylons are destroyed and _arr is emptied for the next one.
             foreach (var VARIABLE in _arr)
             {
                 Destroy(VARIABLE);
             }
+            _arr.Clear();
             PylonPatternSecond(4);
         }
         if (setting == 3)
@@ -130,6 +130,7 @@ public class ObstacleSequenceMaster : MonoBehaviour
             {
                 Destroy(VARIABLE);
             }
+            _arr.Clear();
             PylonPatternThird(6);
         }
 
@@ -141,6 +142,7 @@ public class ObstacleSequenceMaster : MonoBehaviour
             {
                 Destroy(VARIABLE);
             }
+            _arr.Clear();
             PylonPatternFourth(8);
         }
 
@@ -152,6 +154,7 @@ public class ObstacleSequenceMaster : MonoBehaviour
             {
                 Destroy(VARIABLE);
             }
+            _arr.Clear();
           _submission.gameObject.SetActive(true);
           // Resetting to 0 makes the next call start course one again. The four lists are not
           // cleared, so a second run adds a second trial to each list.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -152,8 +153,8 @@ public class SequenceManager : MonoBehaviour
             Directory.CreateDirectory((Application.dataPath + "/../CSVFolder"));
         if (!File.Exists(Application.dataPath + "/../CSVFolder" + "/" + "ReadSequenceCSV" + ".csv"))
         {
-            // Only a warning; execution continues to the read below.
             Debug.LogWarning("NO CSV FOUND.");
+            return;
         }
 
         // Splitting on both commas and newlines flattens the file into one token list, so row
@@ -168,65 +169,65 @@ public class SequenceManager : MonoBehaviour
         // Tokens 0–3 are skipped. Each trial then takes four tokens in the order height, width,
         // length, thickness. Trial n starts at 4n; for example, trial 12 uses 48–51, so at least
         // 52 tokens are needed.
-        HeightBtn_1 = float.Parse(allScriptsLocation[4]);
-        WidthBtn_1 = float.Parse(allScriptsLocation[5]);
-        LengthBtn_1 = float.Parse(allScriptsLocation[6]);
-        ThicknessBtn_1 = float.Parse(allScriptsLocation[7]);
+        HeightBtn_1 = float.Parse(allScriptsLocation[4], CultureInfo.InvariantCulture);
+        WidthBtn_1 = float.Parse(allScriptsLocation[5], CultureInfo.InvariantCulture);
+        LengthBtn_1 = float.Parse(allScriptsLocation[6], CultureInfo.InvariantCulture);
+        ThicknessBtn_1 = float.Parse(allScriptsLocation[7], CultureInfo.InvariantCulture);
 
-        HeightBtn_2 = float.Parse(allScriptsLocation[8]);
-        WidthBtn_2 = float.Parse(allScriptsLocation[9]);
-        LengthBtn_2 = float.Parse(allScriptsLocation[10]);
-        ThicknessBtn_2 = float.Parse(allScriptsLocation[11]);
+        HeightBtn_2 = float.Parse(allScriptsLocation[8], CultureInfo.InvariantCulture);
+        WidthBtn_2 = float.Parse(allScriptsLocation[9], CultureInfo.InvariantCulture);
+        LengthBtn_2 = float.Parse(allScriptsLocation[10], CultureInfo.InvariantCulture);
+        ThicknessBtn_2 = float.Parse(allScriptsLocation[11], CultureInfo.InvariantCulture);
 
-        Height_Btn3 = float.Parse(allScriptsLocation[12]);
-        WidthBtn_3 = float.Parse(allScriptsLocation[13]);
-        LengthBtn_3 = float.Parse(allScriptsLocation[14]);
-        ThicknessBtn_3 = float.Parse(allScriptsLocation[15]);
+        Height_Btn3 = float.Parse(allScriptsLocation[12], CultureInfo.InvariantCulture);
+        WidthBtn_3 = float.Parse(allScriptsLocation[13], CultureInfo.InvariantCulture);
+        LengthBtn_3 = float.Parse(allScriptsLocation[14], CultureInfo.InvariantCulture);
+        ThicknessBtn_3 = float.Parse(allScriptsLocation[15], CultureInfo.InvariantCulture);
 
-        Height_Btn4 = float.Parse(allScriptsLocation[16]);
-        WidthBtn_4 = float.Parse(allScriptsLocation[17]);
-        LengthBtn_4 = float.Parse(allScriptsLocation[18]);
-        ThicknessBtn_4 = float.Parse(allScriptsLocation[19]);
+        Height_Btn4 = float.Parse(allScriptsLocation[16], CultureInfo.InvariantCulture);
+        WidthBtn_4 = float.Parse(allScriptsLocation[17], CultureInfo.InvariantCulture);
+        LengthBtn_4 = float.Parse(allScriptsLocation[18], CultureInfo.InvariantCulture);
+        ThicknessBtn_4 = float.Parse(allScriptsLocation[19], CultureInfo.InvariantCulture);
 
-        Height_Btn5 = float.Parse(allScriptsLocation[20]);
-        WidthBtn_5 = float.Parse(allScriptsLocation[21]);
-        LengthBtn_5 = float.Parse(allScriptsLocation[22]);
-        ThicknessBtn_5 = float.Parse(allScriptsLocation[23]);
+        Height_Btn5 = float.Parse(allScriptsLocation[20], CultureInfo.InvariantCulture);
+        WidthBtn_5 = float.Parse(allScriptsLocation[21], CultureInfo.InvariantCulture);
+        LengthBtn_5 = float.Parse(allScriptsLocation[22], CultureInfo.InvariantCulture);
+        ThicknessBtn_5 = float.Parse(allScriptsLocation[23], CultureInfo.InvariantCulture);
 
-        Height_Btn6 = float.Parse(allScriptsLocation[24]);
-        WidthBtn_6 = float.Parse(allScriptsLocation[25]);
-        LengthBtn_6 = float.Parse(allScriptsLocation[26]);
-        ThicknessBtn_6 = float.Parse(allScriptsLocation[27]);
+        Height_Btn6 = float.Parse(allScriptsLocation[24], CultureInfo.InvariantCulture);
+        WidthBtn_6 = float.Parse(allScriptsLocation[25], CultureInfo.InvariantCulture);
+        LengthBtn_6 = float.Parse(allScriptsLocation[26], CultureInfo.InvariantCulture);
+        ThicknessBtn_6 = float.Parse(allScriptsLocation[27], CultureInfo.InvariantCulture);
 
-        HeightBtn_7 = float.Parse(allScriptsLocation[28]);
-        WidthBtn_7 = float.Parse(allScriptsLocation[29]);
-        LengthBtn_7 = float.Parse(allScriptsLocation[30]);
-        ThicknessBtn_7 = float.Parse(allScriptsLocation[31]);
+        HeightBtn_7 = float.Parse(allScriptsLocation[28], CultureInfo.InvariantCulture);
+        WidthBtn_7 = float.Parse(allScriptsLocation[29], CultureInfo.InvariantCulture);
+        LengthBtn_7 = float.Parse(allScriptsLocation[30], CultureInfo.InvariantCulture);
+        ThicknessBtn_7 = float.Parse(allScriptsLocation[31], CultureInfo.InvariantCulture);
 
-        HeightBtn_8 = float.Parse(allScriptsLocation[32]);
-        WidthBtn_8 = float.Parse(allScriptsLocation[33]);
-        LengthBtn_8 = float.Parse(allScriptsLocation[34]);
-        ThicknessBtn_8 = float.Parse(allScriptsLocation[35]);
+        HeightBtn_8 = float.Parse(allScriptsLocation[32], CultureInfo.InvariantCulture);
+        WidthBtn_8 = float.Parse(allScriptsLocation[33], CultureInfo.InvariantCulture);
+        LengthBtn_8 = float.Parse(allScriptsLocation[34], CultureInfo.InvariantCulture);
+        ThicknessBtn_8 = float.Parse(allScriptsLocation[35], CultureInfo.InvariantCulture);
 
-        HeightBtn9 = float.Parse(allScriptsLocation[36]);
-        WidthBtn_9 = float.Parse(allScriptsLocation[37]);
-        LengthBtn_9 = float.Parse(allScriptsLocation[38]);
-        ThicknessBtn_9 = float.Parse(allScriptsLocation[39]);
+        HeightBtn9 = float.Parse(allScriptsLocation[36], CultureInfo.InvariantCulture);
+        WidthBtn_9 = float.Parse(allScriptsLocation[37], CultureInfo.InvariantCulture);
+        LengthBtn_9 = float.Parse(allScriptsLocation[38], CultureInfo.InvariantCulture);
+        ThicknessBtn_9 = float.Parse(allScriptsLocation[39], CultureInfo.InvariantCulture);
 
-        HeightBtn_10 = float.Parse(allScriptsLocation[40]);
-        WidthBtn_10 = float.Parse(allScriptsLocation[41]);
-        LengthBtn_10 = float.Parse(allScriptsLocation[42]);
-        ThicknessBtn_10 = float.Parse(allScriptsLocation[43]);
+        HeightBtn_10 = float.Parse(allScriptsLocation[40], CultureInfo.InvariantCulture);
+        WidthBtn_10 = float.Parse(allScriptsLocation[41], CultureInfo.InvariantCulture);
+        LengthBtn_10 = float.Parse(allScriptsLocation[42], CultureInfo.InvariantCulture);
+        ThicknessBtn_10 = float.Parse(allScriptsLocation[43], CultureInfo.InvariantCulture);
 
-        HeightBtn_11 = float.Parse(allScriptsLocation[44]);
-        WidthBtn_11 = float.Parse(allScriptsLocation[45]);
-        LengthBtn_11 = float.Parse(allScriptsLocation[46]);
-        ThicknessBtn_11 = float.Parse(allScriptsLocation[47]);
+        HeightBtn_11 = float.Parse(allScriptsLocation[44], CultureInfo.InvariantCulture);
+        WidthBtn_11 = float.Parse(allScriptsLocation[45], CultureInfo.InvariantCulture);
+        LengthBtn_11 = float.Parse(allScriptsLocation[46], CultureInfo.InvariantCulture);
+        ThicknessBtn_11 = float.Parse(allScriptsLocation[47], CultureInfo.InvariantCulture);
 
-        HeightBtn_12 = float.Parse(allScriptsLocation[48]);
-        WidthBtn_12 = float.Parse(allScriptsLocation[49]);
-        LengthBtn_12 = float.Parse(allScriptsLocation[50]);
-        ThicknessBtn_12 = float.Parse(allScriptsLocation[51]);
+        HeightBtn_12 = float.Parse(allScriptsLocation[48], CultureInfo.InvariantCulture);
+        WidthBtn_12 = float.Parse(allScriptsLocation[49], CultureInfo.InvariantCulture);
+        LengthBtn_12 = float.Parse(allScriptsLocation[50], CultureInfo.InvariantCulture);
+        ThicknessBtn_12 = float.Parse(allScriptsLocation[51], CultureInfo.InvariantCulture);
 
 
 

@@ -5,7 +5,7 @@ using System;
 /// Snapshot of a transform's position and rotation with the time since level load.
 /// </summary>
 [System.Serializable]
-public class TransformData : MonoBehaviour
+public class TransformData
 {
     public float animTime;
 
@@ -19,9 +19,6 @@ public class TransformData : MonoBehaviour
 
 
 
-    /// <summary>
-    /// Unity creates MonoBehaviours itself, so this constructor runs only if called directly.
-    /// </summary>
     public TransformData (Transform tranformToCopy)
     {
        

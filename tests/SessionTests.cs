@@ -26,7 +26,7 @@ public class SessionTests
     [Fact]
     public void BalanceBeamSessionPosesTheBeamPerPresetAndWritesFourConditions()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         string output = work.Run("BalanceBeam", TwelveTrials("show SubmitMenu", "call GameManager Submit"));
 
         string[] poses = output.Split('\n').Where(line => line.StartsWith("Beam:")).ToArray();
@@ -70,7 +70,7 @@ public class SessionTests
     [Fact]
     public void DoorwaySessionScalesTheDoorAndWritesEachTrialsSizes()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         string output = work.Run("Doorway", TwelveTrials("show SubmitMenu"));
 
         string[] doors = output.Split('\n').Where(line => line.StartsWith("Door:")).ToArray();
@@ -87,15 +87,15 @@ public class SessionTests
     }
 
     [Fact]
-    public void WallWidthChangeGrowsBothMidWallsByTheGapOrCutsThemToTheWidth()
+    public void WallWidthChangeTakesBothMidWallsToTheWidthFromEitherSide()
     {
         using Workspace work = new Workspace();
         string output = work.Run("Doorway",
-            "call GameManager WallWidthChange 0.8", "show MidWall1", "show MidWall2",
+            "call GameManager WallWidthChange 1.5", "show MidWall1", "show MidWall2",
             "call GameManager WallWidthChange 0.1", "show MidWall1");
 
-        Assert.Contains("MidWall1: active True, position (0, 0, 0), scale (1.2, 1, 1)", output);
-        Assert.Contains("MidWall2: active True, position (0, 0, 0), scale (1.2, 1, 1)", output);
+        Assert.Contains("MidWall1: active True, position (0, 0, 0), scale (1.5, 1, 1)", output);
+        Assert.Contains("MidWall2: active True, position (0, 0, 0), scale (1.5, 1, 1)", output);
         Assert.Contains("MidWall1: active True, position (0, 0, 0), scale (0.1, 1, 1)", output);
     }
 
@@ -135,7 +135,7 @@ public class SessionTests
     [Fact]
     public void HeadRecordingWritesARowAFrameWithTheHeadsPose()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         BoxModuleCSVWriter.k = 0;
         string output = work.Run("Box",
             "wait 0.6", "click Start Timer", "move Head 0.1 1.6 0.2", "wait 1", "move Head 0.3 1.5 0.4", "wait 1",
@@ -145,15 +145,22 @@ public class SessionTests
         Assert.Contains("endtime00 : 02", output);
         string[] rows = work.Read("Assets/_BoxModule/CSVFolder/BalancePlateResults.csv").Split('\n');
         Assert.Equal(",,Start Time,End Time,Pos X, Pos Y, Pos Z, Rot X, Rot Y, Rot Z, Rot W", rows[0]);
-        Assert.StartsWith("Experiment 1,1,00 : 00,,", rows[1]);
-        Assert.Contains("-,3,00 : 00,,0.1,1.6,0.2,0,0,0,1", rows);
-        Assert.Contains("-,20,00 : 00,,0.3,1.5,0.4,0,0,0,1", rows);
+        Assert.StartsWith("Experiment 1,1,00 : 00,00 : 02,", rows[1]);
+        Assert.Contains("-,3,00 : 00,00 : 02,0.1,1.6,0.2,0,0,0,1", rows);
+        Assert.Contains("-,20,00 : 00,00 : 02,0.3,1.5,0.4,0,0,0,1", rows);
         Assert.Equal("-,22,00 : 00,00 : 02,0.3,1.5,0.4,0,0,0,1", rows[^1]);
         Assert.StartsWith("Experiment 2,1,00 : 03,00 : 02,", work.Read("Assets/_BoxModule/CSVFolder/BalancePlateResults1.csv").Split('\n')[1]);
 
         TransformData snapshot = new TransformData(Workspace.Find("Head").transform);
         Assert.Equal(new[] { 0.3f, 1.5f, 0.4f, 1f }, new[] { snapshot.posX, snapshot.posY, snapshot.posZ, snapshot.rotW });
         Assert.Equal(Time.timeSinceLevelLoad, snapshot.animTime);
+        Assert.IsNotAssignableFrom<Component>(snapshot);
+
+        // A new run counts from 1 again and steps past the suffixed file that is there.
+        BoxModuleCSVWriter.k = 0;
+        work.Run("Box", "click Start Timer", "wait 0.2", "click Stop Timer", "call Head SaveDataToCSV");
+        Assert.StartsWith("Experiment 2,1,00 : 03,", work.Read("Assets/_BoxModule/CSVFolder/BalancePlateResults1.csv").Split('\n')[1]);
+        Assert.StartsWith("Experiment 3,1,00 : 00,00 : 00,", work.Read("Assets/_BoxModule/CSVFolder/BalancePlateResults2.csv").Split('\n')[1]);
     }
 
     [Fact]

@@ -13,7 +13,7 @@ public class ToolsTests
     [Fact]
     public void KeyULogsThePatientAndWriteCsvWritesThePlayerList()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         string output = work.Run("Tools", "key U", "call CSV WriteCSV");
 
         Assert.Contains("[Patient Name:Jane_Sample]\n-Condition 1-\n| Trial: 1 | Start Time: 00:00 | End Time: 00:04 |", output);
@@ -35,7 +35,7 @@ public class ToolsTests
     [Fact]
     public void SavedPlayerDataReadsBackFromTheCsvAndTheText()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         CSVWriter.SavePlayerData("Ann", new List<CSVWriter.Player> { new CSVWriter.Player(1, 0f, 4.5f), new CSVWriter.Player(2, 4.5f, 9.25f) });
         CSVWriter.SavePlayerData("Ann", new List<CSVWriter.Player> { new CSVWriter.Player(3, 1f, 2f) });
 
@@ -44,10 +44,10 @@ public class ToolsTests
         foreach (CSVWriter.DataReturn data in new[] { CSVWriter.ReadCSV("Ann"), CSVWriter.ReadTXT("Ann") })
         {
             Assert.Equal(2, data.sessions.Count);
-            Assert.Equal(new[] { "1 0 4.5", "2 4.5 9.25" }, data.sessions[0].data.Select(p => p.condition + " " + p.StartTime + " " + p.EndTime));
+            Assert.Equal(new[] { "1 0 4.5", "2 4.5 9.25" }, data.sessions[0].data.Select(p => System.FormattableString.Invariant($"{p.condition} {p.StartTime} {p.EndTime}")));
             Assert.Equal(3, data.sessions[1].data.Single().condition);
         }
-        Assert.Equal("Participant Name: Ann", CSVWriter.ReadTXT("Ann").patientName);
+        Assert.Equal("Ann", CSVWriter.ReadTXT("Ann").patientName);
     }
 
     [Fact]
@@ -64,7 +64,7 @@ public class ToolsTests
     [Fact]
     public void CsvReaderFillsItsTableFromEachRowsFourColumns()
     {
-        using Workspace work = new Workspace();
+        using Workspace work = new Workspace("de-DE");
         work.Run("Tools", "show CSV");
 
         CSVReader.Player[] table = Workspace.Find("CSV").GetComponent<CSVReader>()._myList.player;

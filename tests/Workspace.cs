@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,9 +15,13 @@ using Xunit;
 public sealed class Workspace : IDisposable
 {
     readonly string previous = Directory.GetCurrentDirectory();
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
     public readonly string Root = Directory.CreateTempSubdirectory("trials").FullName;
 
-    public Workspace()
+    /// <summary>
+    /// A culture named here, such as de-DE with its decimal comma, is the machine's for the test.
+    /// </summary>
+    public Workspace(string cultureName = null)
     {
         string repository = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(repository, "Trials.slnx")))
@@ -25,6 +30,8 @@ public sealed class Workspace : IDisposable
         foreach (string file in Directory.GetFiles(Path.Combine(repository, "CSVFolder")))
             File.Copy(file, Path.Combine(Root, "CSVFolder", Path.GetFileName(file)));
         Directory.SetCurrentDirectory(Root);
+        if (cultureName != null)
+            CultureInfo.CurrentCulture = new CultureInfo(cultureName);
     }
 
     /// <summary>
@@ -71,6 +78,7 @@ public sealed class Workspace : IDisposable
 
     public void Dispose()
     {
+        CultureInfo.CurrentCulture = culture;
         Directory.SetCurrentDirectory(previous);
         Directory.Delete(Root, true);
     }
