@@ -161,70 +161,70 @@ public class DoorModuleSequenceManager : MonoBehaviour
         // Commas and newlines both split, so the file is one flat token list; tokens 0 to 2 are
         // skipped and each trial takes 3 tokens in width, height, thickness order. With "\r\n"
         // endings the last token of a row carries a "\r".
-        var lines = File.ReadAllText(Application.dataPath + "/../CSVFolder/" + "DoorModuleSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, System.StringSplitOptions.None);
+        var tokens = File.ReadAllText(Application.dataPath + "/../CSVFolder/" + "DoorModuleSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, System.StringSplitOptions.None);
 
-        for (int i = 0; i < lines.Length; i++)
+        for (int i = 0; i < tokens.Length; i++)
         {
-            Debug.Log(lines[i] +":" + i); 
+            Debug.Log(tokens[i] +":" + i); 
 
         }
 
 
         // Trial n reads tokens 3n, 3n+1 and 3n+2; e.g. trial 2 reads tokens 6 to 8.
-        WidthBtn_1 = float.Parse(lines[3], CultureInfo.InvariantCulture);
-        HeightBtn_1 = float.Parse(lines[4], CultureInfo.InvariantCulture);
-        ThicknessBtn_1 = float.Parse(lines[5], CultureInfo.InvariantCulture);
+        WidthBtn_1 = float.Parse(tokens[3], CultureInfo.InvariantCulture);
+        HeightBtn_1 = float.Parse(tokens[4], CultureInfo.InvariantCulture);
+        ThicknessBtn_1 = float.Parse(tokens[5], CultureInfo.InvariantCulture);
 
-        WidthBtn_2 = float.Parse(lines[6], CultureInfo.InvariantCulture);
-        HeightBtn_2 = float.Parse(lines[7], CultureInfo.InvariantCulture);
-        ThicknessBtn_2 = float.Parse(lines[8], CultureInfo.InvariantCulture);
-
-
-        WidthBtn_3 = float.Parse(lines[9], CultureInfo.InvariantCulture);
-        Height_Btn3 = float.Parse(lines[10], CultureInfo.InvariantCulture);
-        ThicknessBtn_3 = float.Parse(lines[11], CultureInfo.InvariantCulture);
+        WidthBtn_2 = float.Parse(tokens[6], CultureInfo.InvariantCulture);
+        HeightBtn_2 = float.Parse(tokens[7], CultureInfo.InvariantCulture);
+        ThicknessBtn_2 = float.Parse(tokens[8], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_4 = float.Parse(lines[12], CultureInfo.InvariantCulture);
-        Height_Btn4 = float.Parse(lines[13], CultureInfo.InvariantCulture);
-        ThicknessBtn_4 = float.Parse(lines[14], CultureInfo.InvariantCulture);
-
-        WidthBtn_5 = float.Parse(lines[15], CultureInfo.InvariantCulture);
-        Height_Btn5 = float.Parse(lines[16], CultureInfo.InvariantCulture);
-        ThicknessBtn_5 = float.Parse(lines[17], CultureInfo.InvariantCulture);
+        WidthBtn_3 = float.Parse(tokens[9], CultureInfo.InvariantCulture);
+        Height_Btn3 = float.Parse(tokens[10], CultureInfo.InvariantCulture);
+        ThicknessBtn_3 = float.Parse(tokens[11], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_6 = float.Parse(lines[18], CultureInfo.InvariantCulture);
-        Height_Btn6 = float.Parse(lines[19], CultureInfo.InvariantCulture);
-        ThicknessBtn_6 = float.Parse(lines[20], CultureInfo.InvariantCulture);
+        WidthBtn_4 = float.Parse(tokens[12], CultureInfo.InvariantCulture);
+        Height_Btn4 = float.Parse(tokens[13], CultureInfo.InvariantCulture);
+        ThicknessBtn_4 = float.Parse(tokens[14], CultureInfo.InvariantCulture);
+
+        WidthBtn_5 = float.Parse(tokens[15], CultureInfo.InvariantCulture);
+        Height_Btn5 = float.Parse(tokens[16], CultureInfo.InvariantCulture);
+        ThicknessBtn_5 = float.Parse(tokens[17], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_7 = float.Parse(lines[21], CultureInfo.InvariantCulture);
-        HeightBtn_7 = float.Parse(lines[22], CultureInfo.InvariantCulture);
-        ThicknessBtn_7 = float.Parse(lines[23], CultureInfo.InvariantCulture);
-
-        WidthBtn_8 = float.Parse(lines[24], CultureInfo.InvariantCulture);
-        HeightBtn_8 = float.Parse(lines[25], CultureInfo.InvariantCulture);
-        ThicknessBtn_8 = float.Parse(lines[26], CultureInfo.InvariantCulture);
+        WidthBtn_6 = float.Parse(tokens[18], CultureInfo.InvariantCulture);
+        Height_Btn6 = float.Parse(tokens[19], CultureInfo.InvariantCulture);
+        ThicknessBtn_6 = float.Parse(tokens[20], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_9 = float.Parse(lines[27], CultureInfo.InvariantCulture);
-        HeightBtn9 = float.Parse(lines[28], CultureInfo.InvariantCulture);
-        ThicknessBtn_9 = float.Parse(lines[29], CultureInfo.InvariantCulture);
+        WidthBtn_7 = float.Parse(tokens[21], CultureInfo.InvariantCulture);
+        HeightBtn_7 = float.Parse(tokens[22], CultureInfo.InvariantCulture);
+        ThicknessBtn_7 = float.Parse(tokens[23], CultureInfo.InvariantCulture);
+
+        WidthBtn_8 = float.Parse(tokens[24], CultureInfo.InvariantCulture);
+        HeightBtn_8 = float.Parse(tokens[25], CultureInfo.InvariantCulture);
+        ThicknessBtn_8 = float.Parse(tokens[26], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_10 = float.Parse(lines[30], CultureInfo.InvariantCulture);
-        HeightBtn_10 = float.Parse(lines[31], CultureInfo.InvariantCulture);
-        ThicknessBtn_10 = float.Parse(lines[32], CultureInfo.InvariantCulture);
-
-        WidthBtn_11 = float.Parse(lines[33], CultureInfo.InvariantCulture);
-        HeightBtn_11 = float.Parse(lines[34], CultureInfo.InvariantCulture);
-        ThicknessBtn_11 = float.Parse(lines[35], CultureInfo.InvariantCulture);
+        WidthBtn_9 = float.Parse(tokens[27], CultureInfo.InvariantCulture);
+        HeightBtn9 = float.Parse(tokens[28], CultureInfo.InvariantCulture);
+        ThicknessBtn_9 = float.Parse(tokens[29], CultureInfo.InvariantCulture);
 
 
-        WidthBtn_12 = float.Parse(lines[36], CultureInfo.InvariantCulture);
-        HeightBtn_12 = float.Parse(lines[37], CultureInfo.InvariantCulture);
-        ThicknessBtn_12 = float.Parse(lines[38], CultureInfo.InvariantCulture);
+        WidthBtn_10 = float.Parse(tokens[30], CultureInfo.InvariantCulture);
+        HeightBtn_10 = float.Parse(tokens[31], CultureInfo.InvariantCulture);
+        ThicknessBtn_10 = float.Parse(tokens[32], CultureInfo.InvariantCulture);
+
+        WidthBtn_11 = float.Parse(tokens[33], CultureInfo.InvariantCulture);
+        HeightBtn_11 = float.Parse(tokens[34], CultureInfo.InvariantCulture);
+        ThicknessBtn_11 = float.Parse(tokens[35], CultureInfo.InvariantCulture);
+
+
+        WidthBtn_12 = float.Parse(tokens[36], CultureInfo.InvariantCulture);
+        HeightBtn_12 = float.Parse(tokens[37], CultureInfo.InvariantCulture);
+        ThicknessBtn_12 = float.Parse(tokens[38], CultureInfo.InvariantCulture);
 
  
 

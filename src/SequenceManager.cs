@@ -159,75 +159,75 @@ public class SequenceManager : MonoBehaviour
 
         // Splitting on both commas and newlines flattens the file into one token list, so row
         // layout doesn't matter, only token order.
-        string[] allScriptsLocation = System.IO.File.ReadAllText(Application.dataPath + "/../CSVFolder" + "/" + "ReadSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, StringSplitOptions.None);
-        for (int i = 0; i < allScriptsLocation.Length; i++)
+        string[] tokens = File.ReadAllText(Application.dataPath + "/../CSVFolder" + "/" + "ReadSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, StringSplitOptions.None);
+        for (int i = 0; i < tokens.Length; i++)
         {
-            Debug.Log(allScriptsLocation[i]);
+            Debug.Log(tokens[i]);
 
         }
 
         // Tokens 0–3 are skipped. Each trial then takes four tokens in the order height, width,
         // length, thickness. Trial n starts at 4n; for example, trial 12 uses 48–51, so at least
         // 52 tokens are needed.
-        HeightBtn_1 = float.Parse(allScriptsLocation[4], CultureInfo.InvariantCulture);
-        WidthBtn_1 = float.Parse(allScriptsLocation[5], CultureInfo.InvariantCulture);
-        LengthBtn_1 = float.Parse(allScriptsLocation[6], CultureInfo.InvariantCulture);
-        ThicknessBtn_1 = float.Parse(allScriptsLocation[7], CultureInfo.InvariantCulture);
+        HeightBtn_1 = float.Parse(tokens[4], CultureInfo.InvariantCulture);
+        WidthBtn_1 = float.Parse(tokens[5], CultureInfo.InvariantCulture);
+        LengthBtn_1 = float.Parse(tokens[6], CultureInfo.InvariantCulture);
+        ThicknessBtn_1 = float.Parse(tokens[7], CultureInfo.InvariantCulture);
 
-        HeightBtn_2 = float.Parse(allScriptsLocation[8], CultureInfo.InvariantCulture);
-        WidthBtn_2 = float.Parse(allScriptsLocation[9], CultureInfo.InvariantCulture);
-        LengthBtn_2 = float.Parse(allScriptsLocation[10], CultureInfo.InvariantCulture);
-        ThicknessBtn_2 = float.Parse(allScriptsLocation[11], CultureInfo.InvariantCulture);
+        HeightBtn_2 = float.Parse(tokens[8], CultureInfo.InvariantCulture);
+        WidthBtn_2 = float.Parse(tokens[9], CultureInfo.InvariantCulture);
+        LengthBtn_2 = float.Parse(tokens[10], CultureInfo.InvariantCulture);
+        ThicknessBtn_2 = float.Parse(tokens[11], CultureInfo.InvariantCulture);
 
-        Height_Btn3 = float.Parse(allScriptsLocation[12], CultureInfo.InvariantCulture);
-        WidthBtn_3 = float.Parse(allScriptsLocation[13], CultureInfo.InvariantCulture);
-        LengthBtn_3 = float.Parse(allScriptsLocation[14], CultureInfo.InvariantCulture);
-        ThicknessBtn_3 = float.Parse(allScriptsLocation[15], CultureInfo.InvariantCulture);
+        Height_Btn3 = float.Parse(tokens[12], CultureInfo.InvariantCulture);
+        WidthBtn_3 = float.Parse(tokens[13], CultureInfo.InvariantCulture);
+        LengthBtn_3 = float.Parse(tokens[14], CultureInfo.InvariantCulture);
+        ThicknessBtn_3 = float.Parse(tokens[15], CultureInfo.InvariantCulture);
 
-        Height_Btn4 = float.Parse(allScriptsLocation[16], CultureInfo.InvariantCulture);
-        WidthBtn_4 = float.Parse(allScriptsLocation[17], CultureInfo.InvariantCulture);
-        LengthBtn_4 = float.Parse(allScriptsLocation[18], CultureInfo.InvariantCulture);
-        ThicknessBtn_4 = float.Parse(allScriptsLocation[19], CultureInfo.InvariantCulture);
+        Height_Btn4 = float.Parse(tokens[16], CultureInfo.InvariantCulture);
+        WidthBtn_4 = float.Parse(tokens[17], CultureInfo.InvariantCulture);
+        LengthBtn_4 = float.Parse(tokens[18], CultureInfo.InvariantCulture);
+        ThicknessBtn_4 = float.Parse(tokens[19], CultureInfo.InvariantCulture);
 
-        Height_Btn5 = float.Parse(allScriptsLocation[20], CultureInfo.InvariantCulture);
-        WidthBtn_5 = float.Parse(allScriptsLocation[21], CultureInfo.InvariantCulture);
-        LengthBtn_5 = float.Parse(allScriptsLocation[22], CultureInfo.InvariantCulture);
-        ThicknessBtn_5 = float.Parse(allScriptsLocation[23], CultureInfo.InvariantCulture);
+        Height_Btn5 = float.Parse(tokens[20], CultureInfo.InvariantCulture);
+        WidthBtn_5 = float.Parse(tokens[21], CultureInfo.InvariantCulture);
+        LengthBtn_5 = float.Parse(tokens[22], CultureInfo.InvariantCulture);
+        ThicknessBtn_5 = float.Parse(tokens[23], CultureInfo.InvariantCulture);
 
-        Height_Btn6 = float.Parse(allScriptsLocation[24], CultureInfo.InvariantCulture);
-        WidthBtn_6 = float.Parse(allScriptsLocation[25], CultureInfo.InvariantCulture);
-        LengthBtn_6 = float.Parse(allScriptsLocation[26], CultureInfo.InvariantCulture);
-        ThicknessBtn_6 = float.Parse(allScriptsLocation[27], CultureInfo.InvariantCulture);
+        Height_Btn6 = float.Parse(tokens[24], CultureInfo.InvariantCulture);
+        WidthBtn_6 = float.Parse(tokens[25], CultureInfo.InvariantCulture);
+        LengthBtn_6 = float.Parse(tokens[26], CultureInfo.InvariantCulture);
+        ThicknessBtn_6 = float.Parse(tokens[27], CultureInfo.InvariantCulture);
 
-        HeightBtn_7 = float.Parse(allScriptsLocation[28], CultureInfo.InvariantCulture);
-        WidthBtn_7 = float.Parse(allScriptsLocation[29], CultureInfo.InvariantCulture);
-        LengthBtn_7 = float.Parse(allScriptsLocation[30], CultureInfo.InvariantCulture);
-        ThicknessBtn_7 = float.Parse(allScriptsLocation[31], CultureInfo.InvariantCulture);
+        HeightBtn_7 = float.Parse(tokens[28], CultureInfo.InvariantCulture);
+        WidthBtn_7 = float.Parse(tokens[29], CultureInfo.InvariantCulture);
+        LengthBtn_7 = float.Parse(tokens[30], CultureInfo.InvariantCulture);
+        ThicknessBtn_7 = float.Parse(tokens[31], CultureInfo.InvariantCulture);
 
-        HeightBtn_8 = float.Parse(allScriptsLocation[32], CultureInfo.InvariantCulture);
-        WidthBtn_8 = float.Parse(allScriptsLocation[33], CultureInfo.InvariantCulture);
-        LengthBtn_8 = float.Parse(allScriptsLocation[34], CultureInfo.InvariantCulture);
-        ThicknessBtn_8 = float.Parse(allScriptsLocation[35], CultureInfo.InvariantCulture);
+        HeightBtn_8 = float.Parse(tokens[32], CultureInfo.InvariantCulture);
+        WidthBtn_8 = float.Parse(tokens[33], CultureInfo.InvariantCulture);
+        LengthBtn_8 = float.Parse(tokens[34], CultureInfo.InvariantCulture);
+        ThicknessBtn_8 = float.Parse(tokens[35], CultureInfo.InvariantCulture);
 
-        HeightBtn9 = float.Parse(allScriptsLocation[36], CultureInfo.InvariantCulture);
-        WidthBtn_9 = float.Parse(allScriptsLocation[37], CultureInfo.InvariantCulture);
-        LengthBtn_9 = float.Parse(allScriptsLocation[38], CultureInfo.InvariantCulture);
-        ThicknessBtn_9 = float.Parse(allScriptsLocation[39], CultureInfo.InvariantCulture);
+        HeightBtn9 = float.Parse(tokens[36], CultureInfo.InvariantCulture);
+        WidthBtn_9 = float.Parse(tokens[37], CultureInfo.InvariantCulture);
+        LengthBtn_9 = float.Parse(tokens[38], CultureInfo.InvariantCulture);
+        ThicknessBtn_9 = float.Parse(tokens[39], CultureInfo.InvariantCulture);
 
-        HeightBtn_10 = float.Parse(allScriptsLocation[40], CultureInfo.InvariantCulture);
-        WidthBtn_10 = float.Parse(allScriptsLocation[41], CultureInfo.InvariantCulture);
-        LengthBtn_10 = float.Parse(allScriptsLocation[42], CultureInfo.InvariantCulture);
-        ThicknessBtn_10 = float.Parse(allScriptsLocation[43], CultureInfo.InvariantCulture);
+        HeightBtn_10 = float.Parse(tokens[40], CultureInfo.InvariantCulture);
+        WidthBtn_10 = float.Parse(tokens[41], CultureInfo.InvariantCulture);
+        LengthBtn_10 = float.Parse(tokens[42], CultureInfo.InvariantCulture);
+        ThicknessBtn_10 = float.Parse(tokens[43], CultureInfo.InvariantCulture);
 
-        HeightBtn_11 = float.Parse(allScriptsLocation[44], CultureInfo.InvariantCulture);
-        WidthBtn_11 = float.Parse(allScriptsLocation[45], CultureInfo.InvariantCulture);
-        LengthBtn_11 = float.Parse(allScriptsLocation[46], CultureInfo.InvariantCulture);
-        ThicknessBtn_11 = float.Parse(allScriptsLocation[47], CultureInfo.InvariantCulture);
+        HeightBtn_11 = float.Parse(tokens[44], CultureInfo.InvariantCulture);
+        WidthBtn_11 = float.Parse(tokens[45], CultureInfo.InvariantCulture);
+        LengthBtn_11 = float.Parse(tokens[46], CultureInfo.InvariantCulture);
+        ThicknessBtn_11 = float.Parse(tokens[47], CultureInfo.InvariantCulture);
 
-        HeightBtn_12 = float.Parse(allScriptsLocation[48], CultureInfo.InvariantCulture);
-        WidthBtn_12 = float.Parse(allScriptsLocation[49], CultureInfo.InvariantCulture);
-        LengthBtn_12 = float.Parse(allScriptsLocation[50], CultureInfo.InvariantCulture);
-        ThicknessBtn_12 = float.Parse(allScriptsLocation[51], CultureInfo.InvariantCulture);
+        HeightBtn_12 = float.Parse(tokens[48], CultureInfo.InvariantCulture);
+        WidthBtn_12 = float.Parse(tokens[49], CultureInfo.InvariantCulture);
+        LengthBtn_12 = float.Parse(tokens[50], CultureInfo.InvariantCulture);
+        ThicknessBtn_12 = float.Parse(tokens[51], CultureInfo.InvariantCulture);
 
 
 
