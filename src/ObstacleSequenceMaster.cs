@@ -115,9 +115,9 @@ public class ObstacleSequenceMaster : MonoBehaviour
             // The trial must be added after EndTimer, because that call fills _endTimer.
             list1.Add(new Trial(_startTimer, _endTimer));
             // The finished course's pylons are destroyed and _arr is emptied for the next one.
-            foreach (var VARIABLE in _arr)
+            foreach (GameObject pylon in _arr)
             {
-                Destroy(VARIABLE);
+                Destroy(pylon);
             }
             _arr.Clear();
             PylonPatternSecond(4);
@@ -126,9 +126,9 @@ public class ObstacleSequenceMaster : MonoBehaviour
         {
             EndTimer();
             list2.Add(new Trial(_startTimer, _endTimer));
-            foreach (var VARIABLE in _arr)
+            foreach (GameObject pylon in _arr)
             {
-                Destroy(VARIABLE);
+                Destroy(pylon);
             }
             _arr.Clear();
             PylonPatternThird(6);
@@ -138,9 +138,9 @@ public class ObstacleSequenceMaster : MonoBehaviour
         {
             EndTimer();
             list3.Add(new Trial(_startTimer, _endTimer));
-            foreach (var VARIABLE in _arr)
+            foreach (GameObject pylon in _arr)
             {
-                Destroy(VARIABLE);
+                Destroy(pylon);
             }
             _arr.Clear();
             PylonPatternFourth(8);
@@ -150,9 +150,9 @@ public class ObstacleSequenceMaster : MonoBehaviour
         {
             EndTimer();
             list4.Add(new Trial(_startTimer,_endTimer));
-            foreach (var VARIABLE in _arr)
+            foreach (GameObject pylon in _arr)
             {
-                Destroy(VARIABLE);
+                Destroy(pylon);
             }
             _arr.Clear();
           _submission.gameObject.SetActive(true);
@@ -198,11 +198,8 @@ public class ObstacleSequenceMaster : MonoBehaviour
 
         }
 
-        GameObject _temp = Instantiate(_pylon, _positions[0],_pylon.transform.rotation);
-        GameObject _temp1 = Instantiate(_pylon, _positions[1],_pylon.transform.rotation);
-
-        _arr.Add(_temp);
-        _arr.Add(_temp1);
+        _arr.Add(Instantiate(_pylon, _positions[0],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[1],_pylon.transform.rotation));
 
     }
 
@@ -236,20 +233,15 @@ public class ObstacleSequenceMaster : MonoBehaviour
             }
         }
 
-         GameObject _temp2 = Instantiate(_pylon, _positions[0],_pylon.transform.rotation);
-         GameObject _temp3 = Instantiate(_pylon, _positions[1],_pylon.transform.rotation);
+         _arr.Add(Instantiate(_pylon, _positions[0],_pylon.transform.rotation));
+         _arr.Add(Instantiate(_pylon, _positions[1],_pylon.transform.rotation));
 
-         GameObject _temp4 = Instantiate(_pylon, _positions[2],_pylon.transform.rotation);
+         _arr.Add(Instantiate(_pylon, _positions[2],_pylon.transform.rotation));
 
-         GameObject _temp5 = Instantiate(_pylon, _positions[3],_pylon.transform.rotation);
+         _arr.Add(Instantiate(_pylon, _positions[3],_pylon.transform.rotation));
          
          
 
-         _arr.Add(_temp2);
-         _arr.Add(_temp3);
-         _arr.Add(_temp4);
-         _arr.Add(_temp5);
-        
     }
 
     /// <summary>
@@ -280,21 +272,14 @@ public class ObstacleSequenceMaster : MonoBehaviour
             _positions[5] = new Vector3(-0.39f, 0f, -1.96f);
         }
 
-        GameObject _temp6 = Instantiate(_pylon, _positions[0],_pylon.transform.rotation);
-        GameObject _temp7 = Instantiate(_pylon, _positions[1],_pylon.transform.rotation);
+        _arr.Add(Instantiate(_pylon, _positions[0],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[1],_pylon.transform.rotation));
 
-        GameObject _temp8 = Instantiate(_pylon, _positions[2],_pylon.transform.rotation);
-        GameObject _temp9 = Instantiate(_pylon, _positions[3],_pylon.transform.rotation);
+        _arr.Add(Instantiate(_pylon, _positions[2],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[3],_pylon.transform.rotation));
 
-        GameObject _temp10 = Instantiate(_pylon, _positions[4],_pylon.transform.rotation);
-        GameObject _temp11 = Instantiate(_pylon, _positions[5],_pylon.transform.rotation);
-
-        _arr.Add(_temp6);
-        _arr.Add(_temp7);
-        _arr.Add(_temp8);
-        _arr.Add(_temp9);
-        _arr.Add(_temp10);
-        _arr.Add(_temp11);
+        _arr.Add(Instantiate(_pylon, _positions[4],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[5],_pylon.transform.rotation));
     }
     /// <summary>
     /// Eight pylons; dummy must have at least 8 entries, or the writes to _positions throw.
@@ -315,23 +300,14 @@ public class ObstacleSequenceMaster : MonoBehaviour
             _positions[6] = new Vector3(-0.67f, 0f, 0.03f);
             _positions[7] = new Vector3(0.27f, 0f, 0.45f);
         }
-        GameObject _temp12 = Instantiate(_pylon, _positions[0],_pylon.transform.rotation);
-        GameObject _temp13 = Instantiate(_pylon, _positions[1],_pylon.transform.rotation);
-        GameObject _temp14 = Instantiate(_pylon, _positions[2],_pylon.transform.rotation);
-        GameObject _temp15 = Instantiate(_pylon, _positions[3],_pylon.transform.rotation);
-        GameObject _temp16 = Instantiate(_pylon, _positions[4],_pylon.transform.rotation);
-        GameObject _temp17 = Instantiate(_pylon, _positions[5],_pylon.transform.rotation);
-        GameObject _temp18 = Instantiate(_pylon, _positions[6],_pylon.transform.rotation);
-        GameObject _temp19 = Instantiate(_pylon, _positions[7],_pylon.transform.rotation);
-
-        _arr.Add(_temp12);
-        _arr.Add(_temp13);
-        _arr.Add(_temp14);
-        _arr.Add(_temp15);
-        _arr.Add(_temp16);
-        _arr.Add(_temp17);
-        _arr.Add(_temp18);
-        _arr.Add(_temp19);
+        _arr.Add(Instantiate(_pylon, _positions[0],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[1],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[2],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[3],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[4],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[5],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[6],_pylon.transform.rotation));
+        _arr.Add(Instantiate(_pylon, _positions[7],_pylon.transform.rotation));
 
 
     }
