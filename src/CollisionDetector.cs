@@ -28,6 +28,6 @@ public class CollisionDetector : MonoBehaviour
     IEnumerator DisableAfterDelay(GameObject _ob, float _time)
     {
         yield return new WaitForSeconds(_time);
-        _ob.gameObject.SetActive(false);
+        _ob.SetActive(false);
     }
 }

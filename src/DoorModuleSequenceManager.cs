@@ -386,8 +386,8 @@ public class DoorModuleSequenceManager : MonoBehaviour
 
                 // After the last trial the trial menu is hidden and the submit menu shown.
                 case 13:
-                    _menuPop.transform.gameObject.SetActive(false);
-                    _ModeSubmitMenu.transform.gameObject.SetActive(true);
+                    _menuPop.SetActive(false);
+                    _ModeSubmitMenu.SetActive(true);
                     break;
 
 

@@ -155,7 +155,7 @@ public class ObstacleSequenceMaster : MonoBehaviour
                 Destroy(pylon);
             }
             _arr.Clear();
-          _submission.gameObject.SetActive(true);
+          _submission.SetActive(true);
           // Resetting to 0 makes the next call start course one again. The four lists are not
           // cleared, so a second run adds a second trial to each list.
           setting = 0;

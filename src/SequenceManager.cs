@@ -237,7 +237,7 @@ public class SequenceManager : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         // Any collider entering this trigger shows the menu; which object it is isn't checked.
-        _menuPop.gameObject.SetActive(true);
+        _menuPop.SetActive(true);
     }
 
 
@@ -439,8 +439,8 @@ public class SequenceManager : MonoBehaviour
                 case 13:
                     // While _settings is 13, this runs every frame, keeping the trial menu hidden
                     // and the submit menu shown.
-                    _menuPop.transform.gameObject.SetActive(false);
-                    _ModeSubmitMenu.transform.gameObject.SetActive(true);
+                    _menuPop.SetActive(false);
+                    _ModeSubmitMenu.SetActive(true);
                     break;
 
                 default:
