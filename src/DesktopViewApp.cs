@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class DesktopViewApp : MonoBehaviour
 {
-    public UnityEngine.GameObject _gameManager;
+    public GameObject _gameManager;
     public Rect windowRect = new Rect(20, 20, 120, 50);
     public Rect windowRect1 = new Rect(20, 100, 120, 50);
 
@@ -23,7 +23,7 @@ public class DesktopViewApp : MonoBehaviour
         if (GUI.Button(new Rect(10, 20, 100, 20), "Start Timer"))
         {
             _gameManager.GetComponent<ObstacleSequenceMaster>().StartTimer();
-            MonoBehaviour.print("StartTimer");
+            print("StartTimer");
         }
     }
     // Make the contents of the seconds window.
@@ -32,7 +32,7 @@ public class DesktopViewApp : MonoBehaviour
         if (GUI.Button(new Rect(10, 20, 100, 20), "Stop Timer"))
         {
             _gameManager.GetComponent<ObstacleSequenceMaster>().EndTimer();
-            MonoBehaviour.print("StopTimer");
+            print("StopTimer");
         }
     }
 }

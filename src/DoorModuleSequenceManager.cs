@@ -161,7 +161,7 @@ public class DoorModuleSequenceManager : MonoBehaviour
         // Commas and newlines both split, so the file is one flat token list; tokens 0 to 2 are
         // skipped and each trial takes 3 tokens in width, height, thickness order. With "\r\n"
         // endings the last token of a row carries a "\r".
-        var tokens = File.ReadAllText(Application.dataPath + "/../CSVFolder/" + "DoorModuleSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, System.StringSplitOptions.None);
+        var tokens = File.ReadAllText(Application.dataPath + "/../CSVFolder/" + "DoorModuleSequenceCSV" + ".csv").Split(new string[] { ",", "\n" }, StringSplitOptions.None);
 
         for (int i = 0; i < tokens.Length; i++)
         {

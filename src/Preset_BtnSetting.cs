@@ -45,7 +45,7 @@ public class Preset_BtnSetting : MonoBehaviour
     public float WidthBtn_6;
     public float LengthBtn_6;
     public float ThicknessBtn_6;
-    public UnityEngine.Material _mat;
+    public Material _mat;
 
     public void Update()
     {

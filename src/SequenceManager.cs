@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class SequenceManager : MonoBehaviour
 {
-    public UnityEngine.UI.Text _text;
+    public Text _text;
     /// <summary>
     /// Never reset, so every start and end stamp is read from one clock that advances only while
     /// isplaying and carries over between trials.
