@@ -5,14 +5,14 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// Tracks this object's transform every frame and keeps samples in list1 while check is true.
+/// Tracks this object's transform every frame and adds it to samples while check is true.
 /// </summary>
 public class GetHeadPosition : MonoBehaviour
 {
     public static string filePath;
       public string startTime;
       public string endTime;
-      List<Experiment> list1 = new List<Experiment>();
+      List<Experiment> samples = new List<Experiment>();
 
     public bool check;
  
@@ -48,18 +48,18 @@ public class GetHeadPosition : MonoBehaviour
     {
          endTime = (minutes + " : " + seconds);
         Debug.Log("endtime" + endTime);
-        foreach (Experiment sample in list1)
+        foreach (Experiment sample in samples)
             sample.endTime = endTime;
 
     }
 
     /// <summary>
-    /// Saves the collected samples and then clears check, so the next Update empties list1.
+    /// Saves the collected samples and then clears check, so the next Update empties them.
     /// </summary>
     public void SaveDataToCSV()
     {
         
-        BoxModuleCSVWriter.WriteToCSVBoxModule("BalancePlateResults", list1);
+        BoxModuleCSVWriter.WriteToCSVBoxModule("BalancePlateResults", samples);
         check = false;
 
     }
@@ -107,17 +107,16 @@ public class GetHeadPosition : MonoBehaviour
         if (check == true)
         {
 
-          var test =   posX.ToString() + "," + posY.ToString() + "," + posZ.ToString() +  "," + rotX.ToString() + "," + rotY.ToString() + "," + rotZ.ToString() + "," + rotW.ToString() ;
-            Debug.Log("test: " + test);
+            Debug.Log("test: " + posX.ToString() + "," + posY.ToString() + "," + posZ.ToString() +  "," + rotX.ToString() + "," + rotY.ToString() + "," + rotZ.ToString() + "," + rotW.ToString());
          
        
-            list1.Add(new Experiment(startTime, endTime, posX.ToString(CultureInfo.InvariantCulture), posY.ToString(CultureInfo.InvariantCulture), posZ.ToString(CultureInfo.InvariantCulture), rotX.ToString(CultureInfo.InvariantCulture), rotY.ToString(CultureInfo.InvariantCulture), rotZ.ToString(CultureInfo.InvariantCulture), rotW.ToString(CultureInfo.InvariantCulture)));
+            samples.Add(new Experiment(startTime, endTime, posX.ToString(CultureInfo.InvariantCulture), posY.ToString(CultureInfo.InvariantCulture), posZ.ToString(CultureInfo.InvariantCulture), rotX.ToString(CultureInfo.InvariantCulture), rotY.ToString(CultureInfo.InvariantCulture), rotZ.ToString(CultureInfo.InvariantCulture), rotW.ToString(CultureInfo.InvariantCulture)));
         }
         else
         {
             // Outside recording the buffer is emptied every frame, so samples must be saved before
             // check is cleared.
-            list1.Clear();
+            samples.Clear();
         }
         
     }
