@@ -11,9 +11,9 @@ public class BoxModuleCSVWriter : MonoBehaviour
     /// again at 1.
     /// </summary>
     public static int k;
-    public static void WriteToCSVBoxModule(string fileName, List<Experiment> Experiment)
+    public static void WriteToCSVBoxModule(string fileName, List<Experiment> experiment)
     {
-        WriteToCSVBoxModule(fileName, Experiment, Application.dataPath + "/_BoxModule/CSVFolder");
+        WriteToCSVBoxModule(fileName, experiment, Application.dataPath + "/_BoxModule/CSVFolder");
     }
     /// <summary>
     /// A missing folder is created; an empty list logs a warning and writes nothing.
