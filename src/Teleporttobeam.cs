@@ -8,6 +8,6 @@ public class Teleporttobeam : MonoBehaviour
     public void Move()
     {
         // Copies position only; the rig keeps its own rotation.
-        _cameraRig.position = new Vector3(_initialPos.position.x, _initialPos.position.y, _initialPos.position.z);
+        _cameraRig.position = _initialPos.position;
     }
 }
