@@ -110,7 +110,7 @@ public class CSVWriter : MonoBehaviour
         if (!File.Exists(Application.dataPath + "/CSVFolder/" + playerName + "_Data.txt"))
             File.WriteAllText(Application.dataPath + "/CSVFolder/" + playerName + "_Data.txt", "Participant Name: " + playerName);
         else
-            sessionCount = Mathf.FloorToInt( (File.ReadAllLines(Application.dataPath + "/CSVFolder/" + playerName + "_Data.txt").Length - 1) / 6 ) + 1;
+            sessionCount = (File.ReadAllLines(Application.dataPath + "/CSVFolder/" + playerName + "_Data.txt").Length - 1) / 6 + 1;
 
 
 
