@@ -42,10 +42,10 @@ public class CSVReader : MonoBehaviour
         for (int i = 0; i <tableSize; i++)
         {
             _myList.player[i] = new Player();
-            _myList.player[i].height = float.Parse(data[0+4*(i+1)], CultureInfo.InvariantCulture);
-            _myList.player[i].width = float.Parse(data[0+4*(i+1)+1], CultureInfo.InvariantCulture);
-            _myList.player[i].length = float.Parse(data[0+4*(i+1)+2], CultureInfo.InvariantCulture);
-            _myList.player[i].thickness = float.Parse(data[0+4*(i+1)+3], CultureInfo.InvariantCulture);
+            _myList.player[i].height = float.Parse(data[4*(i+1)], CultureInfo.InvariantCulture);
+            _myList.player[i].width = float.Parse(data[4*(i+1)+1], CultureInfo.InvariantCulture);
+            _myList.player[i].length = float.Parse(data[4*(i+1)+2], CultureInfo.InvariantCulture);
+            _myList.player[i].thickness = float.Parse(data[4*(i+1)+3], CultureInfo.InvariantCulture);
             
         }
     }
