@@ -10,13 +10,13 @@ public class Hide_unhide_beam : MonoBehaviour
     {
         m_toggle = GetComponent<Toggle>();
         // The bool argument is ignored; the handler reads isOn from the toggle itself.
-        m_toggle.onValueChanged.AddListener((a) => { ToggleValueChanged(m_toggle); });
+        m_toggle.onValueChanged.AddListener((isOn) => { ToggleValueChanged(m_toggle); });
     }
 
-    private void ToggleValueChanged(Toggle m_toggle)
+    private void ToggleValueChanged(Toggle toggle)
     {
 
-        if (m_toggle.isOn == true)
+        if (toggle.isOn == true)
         {
             
             
@@ -25,7 +25,7 @@ public class Hide_unhide_beam : MonoBehaviour
             
 
 
-        } else if (m_toggle.isOn == false)
+        } else if (toggle.isOn == false)
         {
            
             // Unchecking restores this fixed pose, so any preset or manual size set before hiding
